@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LoadLevel : MonoBehaviour {
+
+	public void LoadScene()
+    {
+        Application.LoadLevel("DemoStore");
+    }
+
+}
