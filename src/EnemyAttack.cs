@@ -11,7 +11,7 @@ public class EnemyAttack : MonoBehaviour {
 		playerHealth = mainCharacter.GetComponent<PlayerHealth>();
 	}
 
-	void OnCollisionEnter (Collision col)
+	void OnCollisionEnter (UnityEngine.Collision col)
 	{
 		// Damage is dealt once per new physical contact, not while the player stays in contact.
 		if(col.gameObject.tag == "Player")

@@ -18,7 +18,7 @@ public class PlayerAttacking : MonoBehaviour {
 		skillAudio = GetComponent<AudioSource>();
 	}
 
-	void OnCollisionEnter (Collision col)
+	void OnCollisionEnter (UnityEngine.Collision col)
 	{	
 		enemyHit = col.gameObject;
 		if(enemyHit.tag == "Enemy")

@@ -12,5 +12,6 @@ public class SceneInit : MonoBehaviour
 		ZombieASpawn.spawnCounter = 0;
 		BossSpawn.bossCounter = 0;
 		AudioManagerCamera.isBossRoom = false;
+		PhaseManager.phaseCounter = 0;
 	}
 }

@@ -17,7 +17,7 @@ public class SkillCAttack : MonoBehaviour {
 		skillAudio = GetComponent<AudioSource>();
 	}
 	
-	void OnCollisionEnter (Collision col)
+	void OnCollisionEnter (UnityEngine.Collision col)
 	{	
 		enemyHit = col.gameObject;
 		// Each collision damages the target; there is no once-per-swing counter as in

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GUIControl : MonoBehaviour {
+
+	public static int killCounter = 1;
+}
