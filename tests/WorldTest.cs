@@ -1,0 +1,30 @@
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty world, with PlayerPrefs in a file of its own.
+/// </summary>
+public abstract class WorldTest
+{
+	protected WorldTest ()
+	{
+		Host.Reset();
+		PlayerPrefs.path = Path.GetTempFileName();
+	}
+
+	protected static T Find<T> (string name) where T : Component
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	// A field that the Inspector would set, private ones too.
+	protected static void Set (object script, string field, object value)
+	{
+		script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(script, value);
+	}
+}
