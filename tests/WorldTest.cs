@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -20,6 +21,23 @@ public abstract class WorldTest
 	protected static T Find<T> (string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	// What the action writes to the console, Debug.Log among it.
+	protected static string Logged (Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
 	}
 
 	// A field that the Inspector would set, private ones too.
