@@ -50,13 +50,13 @@ public static class Program
 	}
 
 	// A UI button of the level: calls the public method of the first script of that name, then
-	// runs a frame.
+	// runs a frame, and one more for a scene that it loads to start.
 	static void Press (string[] button, object[] args)
 	{
 		Type type = typeof(SceneInit).Assembly.GetType(button[0]);
 		Component script = Host.Objects.Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
 		type.GetMethod(button[1]).Invoke(script, args);
-		Host.Run(Host.step);
+		Host.Run(2 * Host.step);
 	}
 
 	static string Status ()
