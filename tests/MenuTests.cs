@@ -186,7 +186,7 @@ public class MenuTests : WorldTest
 	{
 		Host.onLoad = level => new GameObject("Ads").AddComponent<AdManager>();
 		Host.onLoad("MainMenu");
-		Host.Run(1);
+		Assert.Contains("Finished", Logged(() => Host.Run(1)));
 		Assert.True(Assert.Single(Advertisement.shows).pause);
 		Application.LoadLevel("MainMenu");
 		Host.Run(1);
