@@ -10,12 +10,17 @@ using Xunit;
 /// <summary>
 /// Each test starts from an empty world, with PlayerPrefs in a file of its own.
 /// </summary>
-public abstract class WorldTest
+public abstract class WorldTest : IDisposable
 {
 	protected WorldTest ()
 	{
 		Host.Reset();
 		PlayerPrefs.path = Path.GetTempFileName();
+	}
+
+	public void Dispose ()
+	{
+		File.Delete(PlayerPrefs.path);
 	}
 
 	protected static T Find<T> (string name) where T : Component
