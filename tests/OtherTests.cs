@@ -29,6 +29,10 @@ public class OtherTests : WorldTest
 			Assert.InRange(Vector3.Distance(ai.Kinematic.Position, target), 2, 3 * 1.4143f);
 			Assert.True(graph.Contains(target) && target.x >= 6 && target.z <= -6);
 		}
+		NavigationManager.Instance.Graphs.Clear();
+		System.Threading.Tasks.Task<RAINAction.ActionResult> offGraph = System.Threading.Tasks.Task.Run(() => wander.Execute(ai));
+		Assert.True(offGraph.Wait(5000));
+		Assert.Equal(RAINAction.ActionResult.FAILURE, offGraph.Result);
 	}
 
 	// A hero with the controller T on a floor, an enemy at (5, 5) and the camera above.
