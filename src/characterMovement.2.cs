@@ -12,7 +12,7 @@ public class characterMovement : MonoBehaviour
 	public static bool isComplete = false;
 	/// <summary>
 	/// Start delay in seconds, shared by every instance; movement and the Run animation wait until
-	/// it reaches zero.
+	/// it reaches zero. Start sets it again, as statics outlive a reload of the level.
 	/// </summary>
 	public static float timer = 2;
 
@@ -20,6 +20,8 @@ public class characterMovement : MonoBehaviour
 	void Start () 
 	{
 		mainCharacter = GameObject.FindGameObjectWithTag ("Player");
+		timer = 2;
+		isComplete = false;
 		audio.clip = mainSong;
 	}
 	

@@ -113,7 +113,7 @@ public class OtherTests : WorldTest
 		Assert.True(hero.animation.IsPlaying("right_turn"));
 	}
 
-	// The runner on its start point, standing on a long ground.
+	// The runner on its start point, standing on a long ground, with the state a finished run left.
 	static characterMovement Runner ()
 	{
 		new GameObject("Ground").AddComponent<Collider>().size = new Vector3(100, 0.1f, 10);
@@ -125,8 +125,8 @@ public class OtherTests : WorldTest
 		characterMovement movement = runner.AddComponent<characterMovement>();
 		movement.speed = 5;
 		movement.mainSong = Level.Clip("song", 60);
-		characterMovement.timer = 2;
-		characterMovement.isComplete = false;
+		characterMovement.timer = -1;
+		characterMovement.isComplete = true;
 		return movement;
 	}
 
