@@ -5,7 +5,8 @@ public class EndGame : MonoBehaviour {
 
 	void OnTriggerEnter (Collider Character)
 	{
-		StartCoroutine(WinAnimation()); 
+		if (Character.gameObject.tag == "Player" && !characterMovement.isComplete)
+			StartCoroutine(WinAnimation()); 
 	}
 	IEnumerator WinAnimation ()
 	{

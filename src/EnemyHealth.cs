@@ -29,7 +29,7 @@ public class EnemyHealth : MonoBehaviour
 
 	void Update ()
 	{
-		if(PlayerHealth.isDead == true)
+		if(PlayerHealth.isDead == true && !isDead)
 			{
 			aiComponent.SetActive(false);
 			enemyCharacter.animation.CrossFade("Idle");

@@ -7,6 +7,7 @@ public class LogoScene : MonoBehaviour {
 	public Text text;
 
 	float timer;
+	bool logoFading, textFading;	// Each fade is started once, so it runs its full second.
 
 	// Use this for initialization
 	void Start () {
@@ -19,11 +20,13 @@ public class LogoScene : MonoBehaviour {
 	void Update () 
 	{
 		timer += Time.deltaTime;
-		if (timer >= 3) {
+		if (timer >= 3 && !logoFading) {
+			logoFading = true;
 			logo.CrossFadeAlpha (1.0f, 1f, false);
 		}
 
-		if (timer >= 5) {
+		if (timer >= 5 && !textFading) {
+			textFading = true;
 			text.CrossFadeAlpha (1.0f, 1f, false);
 		}
 

@@ -68,9 +68,10 @@ public class MarcusMovement : MonoBehaviour {
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit, 100)){
 
-				if(	hit.transform.gameObject.tag.Equals("Enemy")||
+				// A click on a target while an attack runs is ignored, so the attack keeps its window.
+				if(	!isAttacking && (hit.transform.gameObject.tag.Equals("Enemy")||
 				   hit.transform.gameObject.tag.Equals("Boss")||
-				   hit.transform.gameObject.tag.Equals("Box"))
+				   hit.transform.gameObject.tag.Equals("Box")))
 					{
 
 					distanceToEnemy = Vector3.Distance(mainCharacter.transform.position, hit.transform.position);
