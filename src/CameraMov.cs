@@ -13,24 +13,21 @@ public class CameraMov : MonoBehaviour {
 		// Inspector value.
 		if(CharacterManager.charA)
 		{
-			target = charA.transform;;
+			target = charA.transform;
 		}
 		else if(CharacterManager.charB)
 		{
-			target = charB.transform;;
+			target = charB.transform;
 		}
 		else if(CharacterManager.charC)
 		{
-			target = charC.transform;;
+			target = charC.transform;
 		}
 	}
 	
 	// Update is called once per frame
 	void Update () {
-
-		{
-			// Fixed height of 6, offset 2 on x and 3 on z from the target.
-			transform.position = new Vector3 (target.transform.position.x + 2, 6, target.transform.position.z + 3);
-		}
+		// Fixed height of 6, offset 2 on x and 3 on z from the target.
+		transform.position = new Vector3 (target.position.x + 2, 6, target.position.z + 3);
 	}
 }
