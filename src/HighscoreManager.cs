@@ -15,6 +15,6 @@ public class HighscoreManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		text.text = string.Empty + highscore;
+		text.text = highscore.ToString();
 	}
 }
