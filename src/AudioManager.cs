@@ -19,7 +19,7 @@ public class AudioManager : MonoBehaviour {
 		// nothing is playing.
 		if (timer >= 0.5f && timer <= 1.0f)
 		{
-			if(!sceneAudio.audio.isPlaying)
+			if(!sceneAudio.isPlaying)
 			{
 				sceneAudio.clip = splash01;
 				sceneAudio.Play();
@@ -28,7 +28,7 @@ public class AudioManager : MonoBehaviour {
 
 		if (timer >= 3f && timer <= 3.5f)
 		{
-			if(!sceneAudio.audio.isPlaying)
+			if(!sceneAudio.isPlaying)
 			{
 				sceneAudio.clip = splash02;
 				sceneAudio.Play();

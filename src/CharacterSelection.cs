@@ -8,7 +8,7 @@ public class CharacterSelection : MonoBehaviour
 		csBg = GameObject.FindGameObjectWithTag("BackCS");
 		// The highlight is found by tag before it is hidden, because FindGameObjectWithTag does
 		// not return inactive objects.
-		csBg.gameObject.SetActive(false);
+		csBg.SetActive(false);
 	}
 
 	void Update ()
@@ -16,7 +16,6 @@ public class CharacterSelection : MonoBehaviour
 		for (int i = 0; i < Input.touches.Length; i++) 
 		{				
 			RaycastHit hit;
-			hit = new RaycastHit();
 			Touch touch = Input.touches [i];
 			Ray ray  = Camera.main.ScreenPointToRay(touch.position);
 			
@@ -28,19 +27,19 @@ public class CharacterSelection : MonoBehaviour
 					switch(touch.phase)
 					{
 					case TouchPhase.Began:
-						csBg.gameObject.SetActive(true);
+						csBg.SetActive(true);
 						break;
 						
 					case TouchPhase.Ended:  
 						// The level loads on release, not on press.
 						Application.LoadLevel ("ControlTest");
-						csBg.gameObject.SetActive(false);
+						csBg.SetActive(false);
 						break;
 					}
 				} 
 				else 
 				{
-					csBg.gameObject.SetActive(false);
+					csBg.SetActive(false);
 				}		
 			}		
 		}

@@ -66,6 +66,6 @@ public class CrateHealth : MonoBehaviour {
 	public void StartSinking ()
 	{
 		ScoreManager.score += scoreValue;
-		Destroy (container.gameObject, 4f);
+		Destroy (container, 4f);
 	}
 }

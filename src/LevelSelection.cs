@@ -8,7 +8,7 @@ public class LevelSelection : MonoBehaviour {
 		lsBg = GameObject.FindGameObjectWithTag("BackLS");
 		// The highlight is found by tag before it is hidden, because FindGameObjectWithTag does
 		// not return inactive objects.
-		lsBg.gameObject.SetActive(false);
+		lsBg.SetActive(false);
 	}
 
 	void Update ()
@@ -16,7 +16,6 @@ public class LevelSelection : MonoBehaviour {
 		for (int i = 0; i < Input.touches.Length; i++) 
 		{				
 			RaycastHit hit;
-			hit = new RaycastHit();
 			Touch touch = Input.touches [i];
 			Ray ray  = Camera.main.ScreenPointToRay(touch.position);
 			
@@ -26,19 +25,19 @@ public class LevelSelection : MonoBehaviour {
 					switch(touch.phase)
 					{
 					case TouchPhase.Began:
-						lsBg.gameObject.SetActive(true);
+						lsBg.SetActive(true);
 						break;
 						
 					case TouchPhase.Ended:  
 						// The level loads when the touch ends over this object.
 						Application.LoadLevel ("ControlTest");
-						lsBg.gameObject.SetActive(false);
+						lsBg.SetActive(false);
 						break;
 					}
 				} 
 				else 
 				{
-					lsBg.gameObject.SetActive(false);
+					lsBg.SetActive(false);
 				}		
 			}		
 		}

@@ -8,7 +8,7 @@ public class NewGame : MonoBehaviour {
 		ngBg = GameObject.FindGameObjectWithTag("BackNG");
 		// The highlight is found by tag before it is hidden, because FindGameObjectWithTag does
 		// not return inactive objects.
-		ngBg.gameObject.SetActive(false);
+		ngBg.SetActive(false);
 	}
 
 	void Update ()
@@ -16,7 +16,6 @@ public class NewGame : MonoBehaviour {
 		for (int i = 0; i < Input.touches.Length; i++) 
 		{				
 			RaycastHit hit;
-			hit = new RaycastHit();
 			Touch touch = Input.touches [i];
 			Ray ray  = Camera.main.ScreenPointToRay(touch.position);
 			
@@ -26,19 +25,19 @@ public class NewGame : MonoBehaviour {
 					switch(touch.phase)
 					{
 					case TouchPhase.Began:
-						ngBg.gameObject.SetActive(true);
+						ngBg.SetActive(true);
 						break;
 						
 					case TouchPhase.Ended:  
 						// The level loads when the touch ends over this object.
 						Application.LoadLevel ("ControlTest");
-						ngBg.gameObject.SetActive(false);
+						ngBg.SetActive(false);
 						break;
 					}
 				} 
 				else 
 				{
-					ngBg.gameObject.SetActive(false);
+					ngBg.SetActive(false);
 				}		
 			}		
 		}
