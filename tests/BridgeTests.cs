@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 16 and 17: membership and store through the Android bridge's stand-in.
+/// Membership and store through the Android bridge's stand-in.
 /// </summary>
 public class BridgeTests : WorldTest
 {

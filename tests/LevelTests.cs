@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 7 to 14 in the level ControlTest as the example lays it out.
+/// The level ControlTest as the example lays it out.
 /// </summary>
 public class LevelTests : WorldTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 6 and 15: splash, logo, main menu, hero choice, touch buttons, loading screen and ads.
+/// Splash, logo, main menu, hero choice, touch buttons, loading screen and ads.
 /// </summary>
 public class MenuTests : WorldTest
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18, 19 and 20: enemy wander, the other hero controllers and the runner.
+/// Enemy wander, the other hero controllers and the runner.
 /// </summary>
 public class OtherTests : WorldTest
 {
